@@ -325,7 +325,7 @@ public class Event : MonoBehaviour
     {
         PlayAudio();
         property.Set(Property.Strength, 1);
-        property.Set(Property.Itelligence, 1);
+        property.Set(Property.Intelligence, 1);
         property.Set(Property.Home, 1);
         property.Set(Property.Wine, 1);
         property.Set(Property.Music, 1);
@@ -339,7 +339,7 @@ public class Event : MonoBehaviour
     {
         PlayAudio();
         property.Set(Property.Strength, -1);
-        property.Set(Property.Itelligence, -1);
+        property.Set(Property.Intelligence, -1);
         property.Set(Property.Home, -1);
         property.Set(Property.Wine, -1);
         property.Set(Property.Music, -1);
@@ -351,7 +351,7 @@ public class Event : MonoBehaviour
     {
         PlayAudio();
         property.Set(Property.Strength, 1);
-        property.Set(Property.Itelligence, 1);
+        property.Set(Property.Intelligence, 1);
         GetComponent<EventPanel>().ifSpread = false;
         ChatImage.ShowChat(ChatImageCanvas, "旁白", false, chatText, specialChatText);
         PlayerPrefs.SetInt(StudentQuestionEvent, 1);
@@ -370,7 +370,7 @@ public class Event : MonoBehaviour
     public void ThinkerChatEventConfirm()
     {
         PlayAudio();
-        property.Set(Property.Itelligence, 2);
+        property.Set(Property.Intelligence, 2);
         GetComponent<EventPanel>().ifSpread = false;
 
         // Unlike the other Confirm handlers, this one opens no chat.
@@ -645,7 +645,7 @@ public class Event : MonoBehaviour
 
     public void TencentChanceEventConfirm()
     {
-        int itelValue = Property.Get(Property.Itelligence);
+        int itelValue = Property.Get(Property.Intelligence);
         // The payout scales with intelligence. For example, 40 intelligence gives 600.
         int getMoney = itelValue * 15;
         money.SetMoney(getMoney);

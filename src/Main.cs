@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Wires a button to a click handler that only logs; it never calls showVideo.
+/// Wires a button to a click handler that logs and shows a video ad through AdUnionSDK.
 /// </summary>
 public class Main : MonoBehaviour
 {
@@ -36,7 +36,8 @@ public class Main : MonoBehaviour
         private void OnBannerClick()
         {
            Debug.Log("点击视频广告");
-            // Placeholder block id; the value is built but not passed anywhere.
+            // Placeholder block id passed unchanged to the SDK.
             String blockid = "YOUR_VIDEO_BLOCK_ID";
+            AdUnionSDK.showVideo(blockid);
         }
 }

@@ -1,0 +1,162 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class RulesTests : GameTest
+{
+    [Fact]
+    public void FeelingIsFlooredAndCappedButThePetsAndPartnersGrowOnAndTheLandlordSetsTheRentRate()
+    {
+        Feeling.Set(Feeling.Feeling_Mother, -5);
+        Assert.Equal(0, Feeling.Get(Feeling.Feeling_Mother));
+        Feeling.Set(Feeling.Feeling_Mother, 150);
+        Assert.Equal(100, Feeling.Get(Feeling.Feeling_Mother));
+        foreach (string exempt in new[] { Feeling.Feeling_Cat, Feeling.Feeling_AMei, Feeling.Feeling_Na })
+        {
+            Feeling.Set(exempt, 150);
+            Assert.Equal(150, Feeling.Get(exempt));
+        }
+
+        Feeling.Set(Feeling.Feeling_Renter, 50);
+        Assert.Equal(13, MoneyProperty.GetRentIncreaseRate());
+        Feeling.Set(Feeling.Feeling_Renter, 45);
+        Assert.Equal(5, MoneyProperty.GetRentIncreaseRate());
+    }
+
+    [Fact]
+    public void PropertySetCapsTheBodyStatsDerivesChamAndFloatsTheChange()
+    {
+        Property property = NewProperty(out GameObject canvas);
+        Engine.Frame();
+        Assert.Equal(100, Property.Get(Property.Healthy));
+
+        property.Set(Property.Healthy, 20);
+        Assert.Equal(100, Property.Get(Property.Healthy));
+        property.Set(Property.Healthy, -130);
+        Assert.Equal(0, Property.Get(Property.Healthy));
+        property.Set(Property.Clean, -130);
+        Assert.Equal(-30, Property.Get(Property.Clean));
+        PlayerPrefs.SetInt(Property.MaxAction, 110);
+        property.Set(Property.Action, 30);
+        Assert.Equal(110, Property.Get(Property.Action));
+        property.Set(Property.MaxAction, 11);
+        Assert.Equal(110, Property.Get(Property.MaxAction));
+
+        // Cham = (Strength + Intelligence - Home) times Clean / 10 clamped to -1..1.
+        property.Set(Property.Clean, 130);
+        property.Set(Property.Strength, 10);
+        property.Set(Property.Intelligence, 20);
+        Assert.Equal(30, Property.Get(Property.Cham));
+        property.Set(Property.Clean, -95);
+        Assert.Equal(0, Property.Get(Property.Cham));
+        property.Set(Property.Clean, -20);
+        Assert.Equal(-30, Property.Get(Property.Cham));
+
+        Text[] floating = canvas.GetComponentsInChildren<Text>();
+        Assert.Contains(floating, t => t.text == "力量+10");
+        Assert.Contains(floating, t => t.text == "干净-20" && t.color.Equals(Color.green));
+        Engine.Run(2.1f);
+        Assert.Empty(canvas.GetComponentsInChildren<Text>());
+    }
+
+    [Fact]
+    public void LoanSetAddsToTheAmountsSetsTheFlagAndZeroesAnyOtherKey()
+    {
+        PlayerPrefs.SetInt(Loan.LoanValue, 1000);
+        PlayerPrefs.SetInt(Loan.LoanTime, 30);
+        PlayerPrefs.SetInt(Loan.LoanInterest, 4);
+        PlayerPrefs.SetInt(Loan.CanLoanOrNot, 1);
+
+        Loan.Set(Loan.LoanValue, 40);
+        Loan.Set(Loan.LoanTime, -1);
+        Loan.Set(Loan.LoanInterest, -2);
+        Loan.Set(Loan.IfLoaning, 1);
+        Loan.Set(Loan.IfLoaning, 1);
+        Loan.Set(Loan.CanLoanOrNot, 5);
+
+        Assert.Equal(1040, Loan.Get(Loan.LoanValue));
+        Assert.Equal(29, Loan.Get(Loan.LoanTime));
+        Assert.Equal(2, Loan.Get(Loan.LoanInterest));
+        Assert.Equal(1, Loan.Get(Loan.IfLoaning));
+        Assert.Equal(0, Loan.Get(Loan.CanLoanOrNot));
+    }
+
+    [Fact]
+    public void AchievementFilesAreSeededFromResourcesThenUnlockedAndCounted()
+    {
+        string storage = FileOperate.AchievementStorageTxtPersistPath();
+        string time = FileOperate.AchievementTimeTxtPersistPath();
+        Assert.Equal(0, FileOperate.ReadValue(time, FileOperate.AchievementTimeTxtStreamPath(), "JokeTime"));
+        Assert.True(File.Exists(storage));
+
+        FileOperate.ChangeAchievementKey("Virgin");
+        FileOperate.AddAchievementTime("JokeTime", 3);
+        FileOperate.AddAchievementTime("JokeTime", 4);
+
+        string[] lines = File.ReadAllLines(storage);
+        Assert.Equal(42, lines.Length);
+        Assert.Contains("Virgin=1", lines);
+        Assert.Contains("Joke=0", lines);
+        Assert.Equal(7, FileOperate.ReadValue(time, FileOperate.AchievementTimeTxtStreamPath(), "JokeTime"));
+        Assert.Equal(0, FileOperate.ReadValue(time, FileOperate.AchievementTimeTxtStreamPath(), "WorkTime"));
+    }
+
+    [Fact]
+    public void PricesRiseEveryTenDaysAndACureCostsMoreTheWeakerThePlayer()
+    {
+        PlayerPrefs.SetInt(DayTimeWeek.Day, 25);
+        PlayerPrefs.SetInt(Property.Healthy, 95);
+        Assert.Equal(124, ActionData.CureMoney());
+        PlayerPrefs.SetInt(Property.Healthy, 75);
+        Assert.Equal(184, ActionData.CureMoney());
+        PlayerPrefs.SetInt(Property.Healthy, 29);
+        Assert.Equal(4216, ActionData.CureMoney());
+
+        Assert.Equal(200, ActionData.SingMoney());
+        Assert.Equal(166, ActionData.NetBarJobMoney());
+        PlayerPrefs.SetInt(DayTimeWeek.Day, 34);
+        Assert.Equal(115, ActionData.ChangePriceByDay(100, 5));
+        PlayerPrefs.SetInt(DayTimeWeek.Day, 9);
+        Assert.Equal(100, ActionData.ChangePriceByDay(100, 5));
+    }
+
+    [Fact]
+    public void MainsBannerButtonReachesTheAdSdk()
+    {
+        GameObject banner = new GameObject("Main");
+        Button button = new GameObject("Button").AddComponent<Button>();
+        button.transform.SetParent(banner.transform);
+        banner.AddComponent<Main>();
+        Engine.Frame();
+
+        button.onClick.Invoke();
+
+        Assert.Contains("com.mobgi.MobgiVideoAd show(com.unity3d.player.UnityPlayer.currentActivity, YOUR_VIDEO_BLOCK_ID)", PlayerLog);
+    }
+
+    static Property NewProperty(out GameObject canvas)
+    {
+        GameObject scrollText = GameObject.CreatePrefab("PropertyScrollText");
+        scrollText.tag = Tag.PropertyScrollText;
+        scrollText.AddComponent<RectTransform>();
+        scrollText.AddComponent<Text>();
+        scrollText.AddComponent<PropertyScrollText>();
+        canvas = new GameObject("Canvas");
+
+        Property property = new GameObject("Property").AddComponent<Property>();
+        property.PropertyScrollText = scrollText;
+        property.Canvas = canvas;
+        property.StrengthText = new GameObject().AddComponent<Text>();
+        property.IntelligenceText = new GameObject().AddComponent<Text>();
+        property.ChamText = new GameObject().AddComponent<Text>();
+        property.WineText = new GameObject().AddComponent<Text>();
+        property.HomeText = new GameObject().AddComponent<Text>();
+        property.MusicText = new GameObject().AddComponent<Text>();
+        property.AloneText = new GameObject().AddComponent<Text>();
+        property.ActionText = new GameObject().AddComponent<Text>();
+        property.HealthyText = new GameObject().AddComponent<Text>();
+        property.CleanText = new GameObject().AddComponent<Text>();
+        return property;
+    }
+}
