@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.step;
-        public static float time => (float)Engine.now;
     }
 
     public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, IPhonePlayer, Android }
@@ -60,7 +59,7 @@ namespace UnityEngine
             writer.WriteLine(message);
         }
 
-        public static void LogException(Exception exception) => Log(exception);
+        internal static void LogException(Exception exception) => Log(exception);
     }
 
     /// <summary>Values by key, typed as the engine keeps them, saved to PlayerPrefs.txt in the persistent data folder.</summary>
