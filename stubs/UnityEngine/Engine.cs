@@ -242,7 +242,7 @@ namespace UnityEngine
                 if (go.transform.parent == null && !go.keepOnLoad && !go.destroyed)
                     DestroyNow(go);
             activeScene = name;
-            List<GameObject> before = new List<GameObject>(objects);
+            int built = objects.Count;
             loading++;
             try
             {
@@ -252,8 +252,8 @@ namespace UnityEngine
             {
                 loading--;
             }
-            foreach (GameObject go in objects.ToArray())
-                if (!before.Contains(go) && go.transform.parent == null && go.InScene && go.activeSelf)
+            foreach (GameObject go in objects.GetRange(built, objects.Count - built))
+                if (go.transform.parent == null && go.InScene && go.activeSelf)
                     Activate(go);
         }
 
