@@ -31,6 +31,18 @@ namespace UnityEngine
             if (go != null && go.transform.parent == null)
                 go.keepOnLoad = true;
         }
+
+        /// <summary>The components of the given type on the active objects, in the order they were made.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in Engine.objects)
+                if (go.InScene && go.activeInHierarchy)
+                    foreach (Component c in go.components)
+                        if (c is T t)
+                            found.Add(t);
+            return found.ToArray();
+        }
     }
 
     public sealed class GameObject : Object
