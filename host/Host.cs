@@ -36,7 +36,7 @@ public static class Host
         Engine.sceneBuilder = SceneLayout.Build;
         SceneManager.LoadScene("Home");
         Engine.Frame();
-        Engine.Frame();
+        Engine.Run(0.1f);
     }
 
     /// <summary>Carries out one command; returns the line to print when there is nothing to carry it out on.</summary>

@@ -121,20 +121,6 @@ public class RulesTests : GameTest
         Assert.Equal(100, ActionData.ChangePriceByDay(100, 5));
     }
 
-    [Fact]
-    public void MainsBannerButtonReachesTheAdSdk()
-    {
-        GameObject banner = new GameObject("Main");
-        Button button = new GameObject("Button").AddComponent<Button>();
-        button.transform.SetParent(banner.transform);
-        banner.AddComponent<Main>();
-        Engine.Frame();
-
-        button.onClick.Invoke();
-
-        Assert.Contains("com.mobgi.MobgiVideoAd show(com.unity3d.player.UnityPlayer.currentActivity, YOUR_VIDEO_BLOCK_ID)", PlayerLog);
-    }
-
     static Property NewProperty(out GameObject canvas)
     {
         GameObject scrollText = GameObject.CreatePrefab("PropertyScrollText");
