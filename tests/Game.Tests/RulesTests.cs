@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -119,6 +120,97 @@ public class RulesTests : GameTest
         Assert.Equal(115, ActionData.ChangePriceByDay(100, 5));
         PlayerPrefs.SetInt(DayTimeWeek.Day, 9);
         Assert.Equal(100, ActionData.ChangePriceByDay(100, 5));
+    }
+
+    [Fact]
+    public void PartnersLikeTheirTopicsAskForFeelingAndStrengthAndLeaveWhenUnhappy()
+    {
+        Play((Feeling.NaInHouse, 1), (Feeling.Feeling_Na, 100), (Durable.ClothDurable, 5), (Durable.WomenBagDurable, 5));
+        Click("Topics", TopicChatBtn.MovieIconBtn);
+        Assert.Equal((102, 1), (Pref(Feeling.Feeling_Na), Pref(TopicChatBtn.MovieIconBtn)));
+        Click("Topics", TopicChatBtn.MusicIconBtn);
+        Assert.Equal(99, Pref(Feeling.Feeling_Na));
+        Click("Topics");
+        Assert.DoesNotContain(TopicChatBtn.MovieIconBtn, Buttons);
+
+        Click("Partner", "MakeLove");
+        Assert.Contains("CautionText: 需要好感度300\n", Screen);
+        PlayerPrefs.SetInt(Feeling.Feeling_Na, 300);
+        Click("Partner", "MakeLove");
+        Assert.Equal(280, Pref(Feeling.Feeling_Na));
+        Assert.Contains("ChatName: 娜\n", Screen);
+
+        PlayerPrefs.SetInt(Feeling.Feeling_Na, 0);
+        Click("Home", "SmallSleep", "NaLeaveHomeEventConfirm");
+        Assert.Equal((0, 1), (Pref(Feeling.NaInHouse), Pref(Feeling.NaLeaveHouse)));
+        string[] world = Screen.Split('\n').Last().Split(", ");
+        Assert.Contains("AnotherManager", world);
+        Assert.DoesNotContain("Na", world);
+        Assert.DoesNotContain("NaAtHome", world);
+    }
+
+    [Fact]
+    public void AnUnpaidLoanIsCollectedByForceOrFoughtOffAndBlacklistsThePlayer()
+    {
+        Play((Loan.IfLoaning, 1), (Loan.LoanValue, 1000), (Loan.LoanTime, 1), (Feeling.Feeling_DaSao, 60),
+            (DayTimeWeek.Time_H, 23), (MoneyProperty.Money, 300));
+        Click("Home", "Sleep");
+        Assert.Equal(1030, Pref(Loan.LoanValue));
+
+        Click("NotRepayEventConfirm");
+
+        Assert.Equal((100, 15, 1, 0, 0), (Pref(MoneyProperty.Money), Pref(Property.Healthy), Pref(Loan.CanLoanOrNot), Pref(Loan.IfLoaning), Pref(Property.Action)));
+        Click("Map", "GoLoan");
+        Assert.Contains("CautionText: 你已是黑名单！\n", Screen);
+
+        foreach ((string key, int value) in new[] { (Loan.IfLoaning, 1), (Loan.LoanValue, 500), (Loan.LoanTime, 1), (Property.Strength, 400), (DayTimeWeek.Time_H, 23) })
+            PlayerPrefs.SetInt(key, value);
+        Click("Home", "Sleep", "NotRepayEventCancel");
+        Assert.Equal((100, 402, 0, 1), (Pref(MoneyProperty.Money), Pref(Property.Strength), Pref(Loan.LoanValue), Pref(Loan.CanLoanOrNot)));
+    }
+
+    [Fact]
+    public void TheHoursCostAWeakSleeplessPlayerHealthStarveTheCatAndHealthZeroEndsTheGame()
+    {
+        Play((Property.Healthy, 15), (DayTimeWeek.NotSleepTime, 15), (Feeling.CatInHouse, 1), (Feeling.Feeling_Cat, 200), (DayTimeWeek.NotCatEatTime, 23));
+
+        Click("Home", "CleanRoom");
+
+        Assert.Equal((12, 197), (Pref(Property.Healthy), Pref(Feeling.Feeling_Cat)));
+        foreach (string caution in new[] { "你太不健康了！小心身体！", "你应该很困啦！小心身体！", "小黑要饿死了！" })
+            Assert.Contains("CautionText: " + caution + "\n", Screen);
+        Assert.DoesNotContain("RestartBtn", Buttons);
+        PlayerPrefs.SetInt(DayTimeWeek.Day, 2);
+        PlayerPrefs.SetInt(Property.Healthy, 1);
+        Click("Home", "Takeout");
+        Assert.Contains("Reason: 死亡原因：病死\n", Screen);
+        Assert.Contains("RestartBtn", Buttons);
+    }
+
+    [Fact]
+    public void TheWineBarStaysOpenPastMidnightUntilTwo()
+    {
+        Play((DayTimeWeek.Time_H, 23));
+        Click("Map", "GoWineBar", "Home", "SmallSleep", "Home", "SmallSleep");
+        Assert.StartsWith("[WineBar]\n", Screen);
+        Assert.Contains("TimeText: 01:00\n", Screen);
+
+        Click("Home", "SmallSleep");
+
+        Assert.StartsWith("[Home]\n", Screen);
+    }
+
+    [Fact]
+    public void ABetThatIsNotANumberIsLoggedAndChangesNothing()
+    {
+        Play((DayTimeWeek.Time_H, 20));
+        Click("WineBar", "OpenRollDiceInput");
+        Host.Do("type RollDiceInput abc");
+        Click("RollDice");
+        Assert.Equal(800, Pref(MoneyProperty.Money));
+        Assert.Contains("System.FormatException", PlayerLog);
+        Assert.Null(Host.Do("RollDice"));
+        Assert.Equal("no such button: Nothing", Host.Do("Nothing"));
     }
 
     static Property NewProperty(out GameObject canvas)
