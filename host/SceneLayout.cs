@@ -482,7 +482,8 @@ public static class SceneLayout
         return field;
     }
 
-    /// <summary>A closed menu; given as "Opener label: handlers", it gets its actions and its opener under openerParent.</summary>
+    /// <summary>A closed menu; given as "Opener label: handlers", it gets its actions (numbers among them are
+    /// shelf prices) and its opener under openerParent.</summary>
     static ShowVerticalLayOut Menu(string spec, Transform parent, Transform openerParent = null)
     {
         string[] head = spec.Split(':')[0].Split(' ');
