@@ -28,8 +28,8 @@ public class RulesTests : GameTest
     [Fact]
     public void PropertySetCapsTheBodyStatsDerivesChamAndFloatsTheChange()
     {
-        Property property = NewProperty(out GameObject canvas);
-        Engine.Frame();
+        Play();
+        Property property = Find<Property>("Property");
         Assert.Equal(100, Property.Get(Property.Healthy));
 
         property.Set(Property.Healthy, 20);
@@ -54,11 +54,11 @@ public class RulesTests : GameTest
         property.Set(Property.Clean, -20);
         Assert.Equal(-30, Property.Get(Property.Cham));
 
-        Text[] floating = canvas.GetComponentsInChildren<Text>();
+        Text[] floating = UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.name == Tag.PropertyScrollText).ToArray();
         Assert.Contains(floating, t => t.text == "力量+10");
         Assert.Contains(floating, t => t.text == "干净-20" && t.color.Equals(Color.green));
         Engine.Run(2.1f);
-        Assert.Empty(canvas.GetComponentsInChildren<Text>());
+        Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Text>(), t => t.name == Tag.PropertyScrollText);
     }
 
     [Fact]
@@ -211,30 +211,5 @@ public class RulesTests : GameTest
         Assert.Contains("System.FormatException", PlayerLog);
         Assert.Null(Host.Do("RollDice"));
         Assert.Equal("no such button: Nothing", Host.Do("Nothing"));
-    }
-
-    static Property NewProperty(out GameObject canvas)
-    {
-        GameObject scrollText = GameObject.CreatePrefab("PropertyScrollText");
-        scrollText.tag = Tag.PropertyScrollText;
-        scrollText.AddComponent<RectTransform>();
-        scrollText.AddComponent<Text>();
-        scrollText.AddComponent<PropertyScrollText>();
-        canvas = new GameObject("Canvas");
-
-        Property property = new GameObject("Property").AddComponent<Property>();
-        property.PropertyScrollText = scrollText;
-        property.Canvas = canvas;
-        property.StrengthText = new GameObject().AddComponent<Text>();
-        property.IntelligenceText = new GameObject().AddComponent<Text>();
-        property.ChamText = new GameObject().AddComponent<Text>();
-        property.WineText = new GameObject().AddComponent<Text>();
-        property.HomeText = new GameObject().AddComponent<Text>();
-        property.MusicText = new GameObject().AddComponent<Text>();
-        property.AloneText = new GameObject().AddComponent<Text>();
-        property.ActionText = new GameObject().AddComponent<Text>();
-        property.HealthyText = new GameObject().AddComponent<Text>();
-        property.CleanText = new GameObject().AddComponent<Text>();
-        return property;
     }
 }
