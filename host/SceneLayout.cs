@@ -1,7 +1,7 @@
 // Builds the game's scene in code, as the engine would load it from a scene file (Unity scene files
-// are not written): one layout for every scene name that the scripts load, with the game's own
-// classes wired as the scripts imply. Missing content is a blank placeholder: a short line for each
-// chat list and empty audio clips.
+// are not written): every scene shares the HUD, the map and the sun, and holds only its own places
+// and people, with the game's own classes wired as the scripts imply. Missing content is a blank
+// placeholder: a short line for each chat list and empty audio clips.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -18,24 +18,22 @@ public static class SceneLayout
     static readonly List<Component> components = new List<Component>();
 
     // Each menu: its opener's name and label, then its action buttons, one for each handler of
-    // ChooseBtnController, grouped by the places that the handlers' regions name.
-    static readonly string[] Menus =
+    // ChooseBtnController, grouped by the places that the handlers' regions name. The map is in
+    // every scene, each place's menus only in its own.
+    const string Map = "Map 地图: GoHome GoCityMap GoNetBar GoWineBar GoLibrary GoSuperMarket GoLoan";
+    static readonly Dictionary<string, string[]> Menus = new Dictionary<string, string[]>
     {
-        "Map 地图: GoHome GoCityMap GoNetBar GoWineBar GoLibrary GoSuperMarket GoLoan",
-        "Home 家: CookBySelf Takeout Sleep SmallSleep FindFood Bodybuilding RunTreadmill Shower CleanRoom CleanFace LookMirror ReadComic ReadCoding ReadMusic GrowFlower PlayerGuitar DrinkInHome",
-        "Phone 手机: Chat_Mother CommunicatePublisher InvestRenter",
-        "Computer 电脑: DevelopBtn PublishGame WatchTV PlayGame Live ProduceGameComment GetAllAdAvenue",
-        "Partner 女友: MakeLove",
-        "NetBar 网吧: GoInterNet DrinkInNetBar PartTimeJobInNetBar OpenNetBarGame",
-        "WineBar 酒吧: Sing DrinkInWineBar EatInWineBar OpenRollDiceInput",
-        "Library 图书馆: ReadInLibrary",
-        "Cinema 电影院: ChatWithNa SeeMovie",
-        "MassageShop 按摩店: ShowerOut",
-        "Dock 码头: BodyGuard",
-        "RepairShop 维修店: Selling",
-        "Hospital 医院: Cure",
-        "Court 球场: BasketBall",
-        "LoanOffice 贷款所: OpenLoanInput RepayLoan",
+        ["Home"] = new[]
+        {
+            "Home 家: CookBySelf Takeout Sleep SmallSleep FindFood Bodybuilding RunTreadmill Shower CleanRoom CleanFace LookMirror ReadComic ReadCoding ReadMusic GrowFlower PlayerGuitar DrinkInHome",
+            "Phone 手机: Chat_Mother CommunicatePublisher InvestRenter",
+            "Computer 电脑: DevelopBtn PublishGame WatchTV PlayGame Live ProduceGameComment GetAllAdAvenue",
+            "Partner 女友: MakeLove",
+        },
+        ["CityMap"] = new[] { "MassageShop 按摩店: ShowerOut", "Dock 码头: BodyGuard", "RepairShop 维修店: Selling", "Hospital 医院: Cure", "Court 球场: BasketBall" },
+        ["NetBar"] = new[] { "NetBar 网吧: GoInterNet DrinkInNetBar PartTimeJobInNetBar OpenNetBarGame" },
+        ["WineBar"] = new[] { "WineBar 酒吧: Sing DrinkInWineBar EatInWineBar OpenRollDiceInput" },
+        ["Loan"] = new[] { "LoanOffice 贷款所: OpenLoanInput RepayLoan" },
     };
 
     // The supermarket's shelves: each action with the base price and daily rise it is charged, shown
@@ -81,13 +79,15 @@ public static class SceneLayout
         "NotRepayEvent NotRepayEventConfirm NotRepayEventCancel",
     };
 
-    // The townspeople: the person in the world, the chat handler of their name button, their name.
+    // The townspeople: their scene, the person in the world, the chat handler of their name button,
+    // their name.
     static readonly string[] People =
     {
-        "Passerby1 NormalChat 路人", "Carrot CarrotChat 萝卜", "DaSao DaSaoChat 大嫂", "NetBarWaiter NetBarWaiterChat 网管",
-        "Guitarist GuitaristChat 吉他手", "Painter PainterChat 画家", "Student StudentInLibraryChat 学生",
-        "Thinker ThinkerChat 思想者", "TopPlayer TopPlayerChat 高手", "UncleInNetBar UncleInNetBarChat 大叔",
-        "Lover LoverChat 情侣", "CantStand CantStandChat 路人甲", "GuestBuyMeat GuestBuyMeatChat 顾客",
+        "CityMap Passerby1 NormalChat 路人", "CityMap Carrot CarrotChat 萝卜", "Loan DaSao DaSaoChat 大嫂",
+        "NetBar NetBarWaiter NetBarWaiterChat 网管", "WineBar Guitarist GuitaristChat 吉他手", "CityMap Painter PainterChat 画家",
+        "Library Student StudentInLibraryChat 学生", "Library Thinker ThinkerChat 思想者", "NetBar TopPlayer TopPlayerChat 高手",
+        "NetBar UncleInNetBar UncleInNetBarChat 大叔", "CityMap Lover LoverChat 情侣", "CityMap CantStand CantStandChat 路人甲",
+        "SuperMarket GuestBuyMeat GuestBuyMeatChat 顾客",
     };
 
     static readonly string[] Durables =
@@ -108,6 +108,7 @@ public static class SceneLayout
         GameObject caution = GameObject.CreatePrefab("CautionCanvas");
         Add<Canvas>(caution);
         GameObject cautionPanel = Make("CautionPanel", caution.transform);
+        cautionPanel.transform.localScale = new Vector3(0, 0, 0);
         CautionCanvas cautionCanvas = Add<CautionCanvas>(cautionPanel);
         cautionCanvas.cautionCanvas = caution;
         Add<AudioSource>(cautionPanel);
@@ -116,6 +117,7 @@ public static class SceneLayout
 
         GameObject chat = GameObject.CreatePrefab("ChatImageCanvas");
         GameObject chatImage = Make("ChatImage", chat.transform);
+        chatImage.transform.localScale = new Vector3(0, 0, 0);
         ChatImage bubble = Add<ChatImage>(chatImage);
         bubble.chatImageCanvas = chat;
         Add<AudioSource>(chatImage);
@@ -194,7 +196,9 @@ public static class SceneLayout
         Button(settingPanel.transform, "OpenThanksPanel", setting, "OpenThanksPanel");
         Button(settingPanel.transform, "OpenAudio", setting, "ChangeAudiosStatus");
         Button(settingPanel.transform, "CloseAudio", setting, "ChangeAudiosStatus");
-        Label("ThanksPanel", settingPanel.transform, "谢谢游玩！").gameObject.SetActive(false);
+        GameObject thanks = Label("ThanksPanel", settingPanel.transform, "谢谢游玩！").gameObject;
+        thanks.SetActive(false);
+        Add<Button>(Make("CloseThanksPanel", thanks.transform)).onClick.AddListener(() => thanks.SetActive(false));
 
         Restart restart = Add<Restart>(Make("Restart", hud));
         Button(restart.transform, "ShowRestartImage", restart, "ShowRestartImage");
@@ -205,6 +209,7 @@ public static class SceneLayout
         GameObject openPanel = Make("OpenPanel", hud);
         Button(openPanel, Add<AchievementOpenBtn>(openPanel), "OpenPanel");
         GameObject achievementPanel = Make("AchievementPanel", hud, false);
+        achievementPanel.transform.localScale = new Vector3(0, 0, 0);
         Achievement achievement = Add<Achievement>(achievementPanel);
         Button(achievementPanel.transform, "Close", achievement, "Close");
         Labels(achievementPanel.transform, "Rate WinMoneyText BadCookText GetMotherMoneyText JokeText WorkTimeText");
@@ -235,89 +240,15 @@ public static class SceneLayout
         Add<Main>(main);
         Add<Button>(Make("Button", main.transform));
 
-        // The action menus, their inputs and the bank.
+        // The map; the event panels.
         Transform places = Make("Places", hud).transform;
-        foreach (string menu in Menus)
-            Menu(menu, places, places);
-        foreach (string shelf in Shelves)
-        {
-            string[] items = shelf.Split(':')[1].Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            ShowVerticalLayOut layout = Menu(shelf, places, places);
-            layout.otherPropertyStr = layout.otherPropertyStr2 = "￥";
-            layout.ifChangedMoney = true;
-            (layout.baseMoney, layout.addBaseMoney) = (int.Parse(items[1]), int.Parse(items[2]));
-            layout.ConsumeText = Label(items[0] + "Price", named[items[0]].transform, "");
-            if (items.Length > 3)
-            {
-                layout.ifChangedMoney2 = true;
-                (layout.baseMoney2, layout.addBaseMoney2) = (int.Parse(items[4]), int.Parse(items[5]));
-                layout.ConsumeText2 = Label(items[3] + "Price", named[items[3]].transform, "");
-            }
-        }
-        Label("CureText", named["Cure"].transform, "");
-        Label("SingText", named["Sing"].transform, "");
-        Label("NetBarJobText", named["PartTimeJobInNetBar"].transform, "");
-        Label("LoanInterestTextInOpenBtn", named["OpenLoanInput"].transform, "");
-
-        ShowVerticalLayOut dice = Menu("VerticalLayOut_rollDiceInput", places);
-        RollDiceInput diceRange = Add<RollDiceInput>(dice.gameObject);
-        Label("RollDiceInputText", dice.transform, "范围1~999");
-        diceRange.RollDiceInputField = Input("RollDiceInput", dice.transform, 3);
-        Action("RollDice", dice.transform);
-        ShowVerticalLayOut loanInput = Menu("VerticalLayOut_LoanInput", places);
-        Input("LoanInput", loanInput.transform, 0);
-        Action("LoanAction", loanInput.transform);
-
-        ShowVerticalLayOut bank = Menu("BankMenu", places);
-        Opener("ShowSaving", "银行", places, bank.gameObject, "ShowSaving");
-        foreach (string account in new[] { "Short", "Long" })
-        {
-            ShowVerticalLayOut input = Menu("VerticalLayOut_" + account + "SavingInput", places);
-            InputField field = Input("SavingInput", input.transform, 0);
-            GameObject saving = Action("Saving", input.transform);
-            saving.tag = account + "Saving";
-            saving.GetComponent<ChooseBtnController>().SavingInput = field;
-            GameObject open = Action("OpenSaving", bank.transform);
-            open.name = account + "SavingBtn";
-            named[open.name] = open;
-            open.tag = account + "Saving";
-            open.GetComponent<ChooseBtnController>().VerticalLayOut_SavingInput = input.gameObject;
-            GameObject repay = Action("RepaySaving", bank.transform);
-            repay.name = account + "SavingRepayBtn";
-            named[repay.name] = repay;
-            repay.tag = account + "Saving";
-            Label(account + "SavingRepayMoney", repay.transform, "");
-            GameObject locked = Make(account + "SavingLockBtn", bank.transform);
-            Labels(locked.transform, account + "SavingLockIntro " + account + "SavingLockMoney");
-        }
-
-        // The partners' topics: DayTimeWeek.TopicIcon.
-        ShowVerticalLayOut topics = Menu("TopicIcon", places);
-        Opener("Topics", "话题", places, topics.gameObject);
-        foreach (string topic in new[] { TopicChatBtn.WheaterIconBtn, TopicChatBtn.MusicIconBtn, TopicChatBtn.MovieIconBtn,
-            TopicChatBtn.FoodIconBtn, TopicChatBtn.GameIconBtn, TopicChatBtn.WineIconBtn, TopicChatBtn.SportIconBtn,
-            TopicChatBtn.TravelIconBtn, TopicChatBtn.JobIconBtn, TopicChatBtn.FamilyIconBtn, TopicChatBtn.PetIconBtn, TopicChatBtn.ChatIconBtn })
-        {
-            GameObject button = Make(topic, topics.transform);
-            Add<Image>(button);
-            Add<TopicChatBtn>(button);
-            Button(button, Add<ChooseBtnController>(button), "TopicChat");
-        }
-
-        // The net bar's weekend game.
-        GameObject netBarGame = Make("NetBarGame", hud);
-        netBarGame.transform.localScale = new Vector3(0, 0, 0);
-        NetBarGameEvent netBarEvent = Add<NetBarGameEvent>(netBarGame);
-        Label("NetBarGameText", netBarGame.transform, "");
-        Action("ConfirmNetBarGame", netBarGame.transform);
-        Button(netBarGame.transform, "Cancel", netBarEvent, "Cancel");
-
-        // The event panels.
+        Menu(Map, places, places);
         Transform events = Make("Events", hud).transform;
         foreach (string panel in Panels)
         {
             string[] parts = panel.Split(' ');
             GameObject go = Make(parts[0], events, false);
+            go.transform.localScale = new Vector3(0, 0, 0);
             Add<EventPanel>(go);
             Add<AudioSource>(go);
             Event handlers = Add<Event>(go);
@@ -335,54 +266,158 @@ public static class SceneLayout
         Add<Image>(startImage).color = Color.black;
         Add<FlashSceneStart>(startImage).Canvas = startFlash;
 
-        // The world.
+        // The world: the sun with its lamps, then the scene's own places and people.
         Transform world = Make("World", null).transform;
         GameObject sun = Make("SunLight", world);
         Sun = Add<Light>(sun);
         Add<SunLight>(sun).Lamplights = new[] { Thing("Lamp1", world), Thing("Lamp2", world), Thing("StreetLamp", world) };
 
-        GameObject houseCat = Thing("HouseCat", world);
-        Make("CatBody", houseCat.transform);
-        Transform[] positions = new Transform[3];
-        for (int i = 0; i < positions.Length; i++)
-        {
-            positions[i] = Make("CatPosition" + (i + 1), world).transform;
-            positions[i].position = new Vector3(10 * i, 0, 5 * i);
-        }
-        Add<Cat>(houseCat).Postions = positions;
-        GameObject streetCat = Thing("StreetCat", world);
-        ShowVerticalLayOut catMenu = Menu("Cat 小黑: FeedCat PlayCat CleanCatShit", places, houseCat.transform);
-        Opener("Cat", "小黑", streetCat.transform, catMenu.gameObject);
-
-        RoleInHome home = Add<RoleInHome>(Make("RoleInHome", world));
-        (home.Cat, home.Na, home.Amei) = (houseCat, Thing("NaAtHome", world), Thing("AMeiAtHome", world));
-        foreach (string thing in new[] { "CatFood", "CatWater", "CatShit", "WomenCup", "WomenTshirt", "WomenShoes1", "WomenShoes2",
-            "WomenSlipper1", "WomenSlipper2", "NaBag", "AmeiBag", "BagNameCanvas", "WardrobeNameCanvas" })
-            Thing(thing, world);
-
-        PeopleShow show = Add<PeopleShow>(Make("PeopleShow", world));
-        show.Cat = streetCat;
-        Menu("ASong 阿怂: CommunicateASong SendDrinkASong PlayWithASong", places, Thing("ASong", world).transform);
-        Menu("AMei 阿梅: Joke DrinkForAMei KTV", places, Thing("AMei", world).transform);
-        Thing("Na", world);
-        Thing("DaShuInWineBar", world);
-        Thing("AnotherManager", world);
-        named["ReadChooseBtn"] = named["ReadInLibrary"];
-        named["ChatChooseBtn"] = named["ChatWithNa"];
-        named["SeeMovieChooseBtn"] = named["SeeMovie"];
-        named["PublishBtn"] = named["PublishGame"];
-        named["OpenLoanBtn"] = named["OpenLoanInput"];
-        named["LoaningBtn"] = named["RepayLoan"];
-
+        foreach (string menu in Menus.GetValueOrDefault(sceneName, new string[0]))
+            Menu(menu, places, places);
         foreach (string person in People)
         {
             string[] parts = person.Split(' ');
-            Opener(parts[1], parts[2], Thing(parts[0], world).transform, null, parts[1]);
+            if (parts[0] == sceneName)
+                Opener(parts[2], parts[3], Thing(parts[1], world).transform, null, parts[2]);
         }
-        named["Passerby1"].tag = Tag.Passerby;
-        Thing("Passerby2", world).tag = Tag.Passerby;
-        Thing("Passerby3", world).tag = Tag.Passerby;
-        Add<Carrot>(named["Carrot"]);
+        if (sceneName != "Home")
+        {
+            // Develop reads its two buttons in every scene; away from home there is no computer to tap them on.
+            Make("DevelopBtn", hud, false);
+            Make("PublishBtn", hud, false);
+        }
+        // The townspeople's hours, in the town; at home RoleInHome shows the cat and the partners.
+        PeopleShow show = sceneName == "Home" ? null : Add<PeopleShow>(Make("PeopleShow", world));
+        const string catMenu = "Cat 小黑: FeedCat PlayCat CleanCatShit";
+        switch (sceneName)
+        {
+            case "Home":
+                named["PublishBtn"] = named["PublishGame"];
+
+                // The partners' topics: DayTimeWeek.TopicIcon.
+                ShowVerticalLayOut topics = Menu("TopicIcon", places);
+                Opener("Topics", "话题", places, topics.gameObject);
+                foreach (string topic in new[] { TopicChatBtn.WheaterIconBtn, TopicChatBtn.MusicIconBtn, TopicChatBtn.MovieIconBtn,
+                    TopicChatBtn.FoodIconBtn, TopicChatBtn.GameIconBtn, TopicChatBtn.WineIconBtn, TopicChatBtn.SportIconBtn,
+                    TopicChatBtn.TravelIconBtn, TopicChatBtn.JobIconBtn, TopicChatBtn.FamilyIconBtn, TopicChatBtn.PetIconBtn, TopicChatBtn.ChatIconBtn })
+                {
+                    GameObject button = Make(topic, topics.transform);
+                    Add<Image>(button);
+                    Add<TopicChatBtn>(button);
+                    Button(button, Add<ChooseBtnController>(button), "TopicChat");
+                }
+
+                GameObject houseCat = Thing("HouseCat", world);
+                Make("CatBody", houseCat.transform);
+                Transform[] positions = new Transform[3];
+                for (int i = 0; i < positions.Length; i++)
+                {
+                    positions[i] = Make("CatPosition" + (i + 1), world).transform;
+                    positions[i].position = new Vector3(10 * i, 0, 5 * i);
+                }
+                Add<Cat>(houseCat).Postions = positions;
+                Menu(catMenu, places, houseCat.transform);
+
+                RoleInHome home = Add<RoleInHome>(Make("RoleInHome", world));
+                (home.Cat, home.Na, home.Amei) = (houseCat, Thing("NaAtHome", world), Thing("AMeiAtHome", world));
+                foreach (string thing in new[] { "CatFood", "CatWater", "CatShit", "WomenCup", "WomenTshirt", "WomenShoes1", "WomenShoes2",
+                    "WomenSlipper1", "WomenSlipper2", "NaBag", "AmeiBag", "BagNameCanvas", "WardrobeNameCanvas" })
+                    Thing(thing, world);
+                break;
+
+            case "CityMap":
+                show.Cat = Thing("StreetCat", world);
+                Menu(catMenu, places, show.Cat.transform);
+                Label("CureText", named["Cure"].transform, "");
+                named["Passerby1"].tag = Tag.Passerby;
+                Thing("Passerby2", world).tag = Tag.Passerby;
+                Thing("Passerby3", world).tag = Tag.Passerby;
+                Add<Carrot>(named["Carrot"]);
+                break;
+
+            case "NetBar":
+                Label("NetBarJobText", named["PartTimeJobInNetBar"].transform, "");
+                Menu("ASong 阿怂: CommunicateASong SendDrinkASong PlayWithASong", places, Thing("ASong", world).transform);
+
+                // The net bar's weekend game.
+                GameObject netBarGame = Make("NetBarGame", hud);
+                netBarGame.transform.localScale = new Vector3(0, 0, 0);
+                NetBarGameEvent netBarEvent = Add<NetBarGameEvent>(netBarGame);
+                Label("NetBarGameText", netBarGame.transform, "");
+                Action("ConfirmNetBarGame", netBarGame.transform);
+                Button(netBarGame.transform, "Cancel", netBarEvent, "Cancel");
+                break;
+
+            case "WineBar":
+                Label("SingText", named["Sing"].transform, "");
+                ShowVerticalLayOut dice = Menu("VerticalLayOut_rollDiceInput", places);
+                RollDiceInput diceRange = Add<RollDiceInput>(dice.gameObject);
+                Label("RollDiceInputText", dice.transform, "范围1~999");
+                diceRange.RollDiceInputField = Input("RollDiceInput", dice.transform, 3);
+                Action("RollDice", dice.transform);
+                Menu("AMei 阿梅: Joke DrinkForAMei KTV", places, Thing("AMei", world).transform);
+                Thing("DaShuInWineBar", world);
+                break;
+
+            case "Library":
+                // PeopleShow switches these three buttons together with Na: they are hers.
+                Menu("Na 娜: ReadInLibrary ChatWithNa SeeMovie", places, Thing("Na", world).transform);
+                named["ReadChooseBtn"] = named["ReadInLibrary"];
+                named["ChatChooseBtn"] = named["ChatWithNa"];
+                named["SeeMovieChooseBtn"] = named["SeeMovie"];
+                Thing("AnotherManager", world);
+                break;
+
+            case "SuperMarket":
+                foreach (string shelf in Shelves)
+                {
+                    string[] items = shelf.Split(':')[1].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    ShowVerticalLayOut layout = Menu(shelf, places, places);
+                    layout.otherPropertyStr = layout.otherPropertyStr2 = "￥";
+                    layout.ifChangedMoney = true;
+                    (layout.baseMoney, layout.addBaseMoney) = (int.Parse(items[1]), int.Parse(items[2]));
+                    layout.ConsumeText = Label(items[0] + "Price", named[items[0]].transform, "");
+                    if (items.Length > 3)
+                    {
+                        layout.ifChangedMoney2 = true;
+                        (layout.baseMoney2, layout.addBaseMoney2) = (int.Parse(items[4]), int.Parse(items[5]));
+                        layout.ConsumeText2 = Label(items[3] + "Price", named[items[3]].transform, "");
+                    }
+                }
+                break;
+
+            case "Loan":
+                Label("LoanInterestTextInOpenBtn", named["OpenLoanInput"].transform, "");
+                named["OpenLoanBtn"] = named["OpenLoanInput"];
+                named["LoaningBtn"] = named["RepayLoan"];
+                ShowVerticalLayOut loanInput = Menu("VerticalLayOut_LoanInput", places);
+                Input("LoanInput", loanInput.transform, 0);
+                Action("LoanAction", loanInput.transform);
+
+                ShowVerticalLayOut bank = Menu("BankMenu", places);
+                Opener("ShowSaving", "银行", places, bank.gameObject, "ShowSaving");
+                foreach (string account in new[] { "Short", "Long" })
+                {
+                    ShowVerticalLayOut input = Menu("VerticalLayOut_" + account + "SavingInput", places);
+                    InputField field = Input("SavingInput", input.transform, 0);
+                    GameObject saving = Action("Saving", input.transform);
+                    saving.tag = account + "Saving";
+                    saving.GetComponent<ChooseBtnController>().SavingInput = field;
+                    GameObject open = Action("OpenSaving", bank.transform);
+                    open.name = account + "SavingBtn";
+                    named[open.name] = open;
+                    open.tag = account + "Saving";
+                    open.GetComponent<ChooseBtnController>().VerticalLayOut_SavingInput = input.gameObject;
+                    GameObject repay = Action("RepaySaving", bank.transform);
+                    repay.name = account + "SavingRepayBtn";
+                    named[repay.name] = repay;
+                    repay.tag = account + "Saving";
+                    Label(account + "SavingRepayMoney", repay.transform, "");
+                    GameObject locked = Make(account + "SavingLockBtn", bank.transform);
+                    Labels(locked.transform, account + "SavingLockIntro " + account + "SavingLockMoney");
+                }
+                break;
+        }
 
         GameObject camera = Make("Main Camera", null);
         camera.tag = "MainCamera";

@@ -84,20 +84,21 @@ public class JobTests : GameTest
     [Fact]
     public void Job04_AnActionThatFailsItsGateShowsTheCautionAndChangesNothing()
     {
-        Play((Property.Action, 10), (Durable.FoodDurable, 0), (MoneyProperty.Money, 10));
+        Play((Property.Action, 10), (Durable.FoodDurable, 0), (MoneyProperty.Money, 10), (DayTimeWeek.Time_H, 9));
         foreach ((string menu, string action, string caution) in new[]
         {
             ("Home", "CookBySelf", "耐久不足！请去超市购买！"), ("Home", "Bodybuilding", "没有力气做这个！"),
             ("Home", "Takeout", "你太穷了！"), ("Phone", "Chat_Mother", "时间未到！"),
-            ("NetBar", "PartTimeJobInNetBar", "需要智慧20!"), ("Cinema", "SeeMovie", "需要好感度50!"),
+            ("Map GoNetBar NetBar", "PartTimeJobInNetBar", "需要智慧20!"), ("Map GoLibrary Na", "SeeMovie", "需要好感度50!"),
         })
         {
-            Click(menu, action);
+            Click(menu.Split(' '));
+            Click(action);
             Assert.Contains("CautionText: " + caution + "\n", Screen);
         }
 
         Assert.Equal((10, 10, 0), (Pref(Property.Action), Pref(MoneyProperty.Money), Pref(Durable.FoodDurable)));
-        Assert.Contains("TimeText: 08:00\n", Screen);
+        Assert.Contains("TimeText: 09:00\n", Screen);
     }
 
     [Fact]
@@ -145,17 +146,15 @@ public class JobTests : GameTest
     [Fact]
     public void Job07_PlacesOpenByTheHourAndTheHostSendsThePlayerHomeWhenTheyClose()
     {
-        Play((Loan.CanLoanOrNot, 1), (DayTimeWeek.Time_H, 17));
+        Play((DayTimeWeek.Time_H, 17), (DayTimeWeek.Time_M, 59));
         Click("Map", "GoWineBar");
         Assert.Contains("CautionText: 未营业！\n", Screen);
-        Click("Map", "GoLoan");
-        Assert.Contains("CautionText: 你已是黑名单！\n", Screen);
         Click("Map", "GoCityMap");
         Assert.StartsWith("[CityMap]\n", Screen);
 
         Click("Map", "GoLibrary");
         Assert.StartsWith("[Library]\n", Screen);
-        Click("Home", "CleanRoom");
+        Click("StudentInLibraryChat");
         Assert.StartsWith("[Home]\n", Screen);
     }
 
@@ -163,7 +162,7 @@ public class JobTests : GameTest
     public void Job08_APurchaseCostsItsDayScaledPriceAndAddsItsUses()
     {
         Play((DayTimeWeek.Day, 10));
-        Click("FoodShelf");
+        Click("Map", "GoSuperMarket", "FoodShelf");
         Assert.Contains("BuyVegetablePrice: ￥21\n", Screen);
         Assert.Contains("BuyMeatPrice: ￥57\n", Screen);
 
@@ -179,12 +178,12 @@ public class JobTests : GameTest
         Play((Property.Intelligence, 20));
         FileOperate.AddAchievementTime("WorkTime", 98);
 
-        Click("NetBar", "PartTimeJobInNetBar");
+        Click("Map", "GoNetBar", "NetBar", "PartTimeJobInNetBar");
 
         Assert.Equal((950, 10), (Pref(MoneyProperty.Money), Pref(Property.Action)));
         Assert.Contains("TimeText: 14:00\n", Screen);
         PlayerPrefs.SetInt(Property.Action, 100);
-        Click("RepairShop", "Selling");
+        Click("Map", "GoCityMap", "RepairShop", "Selling");
         Assert.Contains("CautionText: 你今天卖出了0个设备,获得了￥0!\n", Screen);
         Assert.Equal(100, FileOperate.ReadValue(FileOperate.AchievementTimeTxtPersistPath(), FileOperate.AchievementTimeTxtStreamPath(), "WorkTime"));
         Assert.Equal(1, FileOperate.ReadValue(FileOperate.AchievementStorageTxtPersistPath(), FileOperate.AchievementStorageTxtStreamPath(), "WorkKing"));
@@ -194,7 +193,7 @@ public class JobTests : GameTest
     public void Job10_TheWeekendTournamentPaysByTheHomeStatAndTheNetBarSellsTime()
     {
         Play((DayTimeWeek.Week, "星期六"), (DayTimeWeek.Time_H, 14), (Property.Home, 120));
-        Click("NetBar", "OpenNetBarGame");
+        Click("Map", "GoNetBar", "NetBar", "OpenNetBarGame");
         Assert.Contains("ConfirmNetBarGame", Buttons);
 
         Click("ConfirmNetBarGame");
@@ -212,7 +211,7 @@ public class JobTests : GameTest
     public void Job11_TheDiceIgnoreANonPositiveBetAndPayByTheRoll()
     {
         Play((DayTimeWeek.Time_H, 20));
-        Click("WineBar", "OpenRollDiceInput");
+        Click("Map", "GoWineBar", "WineBar", "OpenRollDiceInput");
         Host.Do("type RollDiceInput 0");
         Click("RollDice");
         Assert.Equal(800, Pref(MoneyProperty.Money));
@@ -230,6 +229,7 @@ public class JobTests : GameTest
     public void Job12_TheCatAtAHundredAsksToMoveInAndThenLivesAtHome()
     {
         Play((DayTimeWeek.Time_H, 19), (Feeling.Feeling_Cat, 110));
+        Click("Map", "GoCityMap");
         Assert.Contains("StreetCat", Screen.Split('\n').Last());
 
         Click("Cat", "PlayCat");
@@ -237,21 +237,22 @@ public class JobTests : GameTest
         Assert.Matches("Feeling_Cat: (115|108)\n", Screen);
         Click("CatWantHomeEventConfirm");
         Assert.Equal(1, Pref(Feeling.CatInHouse));
+        Assert.DoesNotContain("StreetCat", Screen.Split('\n').Last());
+        Click("Map", "GoHome");
         string world = Screen.Split('\n').Last();
         Assert.Contains("HouseCat", world);
         Assert.Contains("CatFood", world);
-        Assert.DoesNotContain("StreetCat", world);
     }
 
     [Fact]
     public void Job13_ATownspersonsChatShowsTheirLineCostsTwoMinutesAndOpensTheirStory()
     {
-        Play((Event.ThinkerChatTime, 14));
+        Play((Event.ThinkerChatTime, 14), (DayTimeWeek.Time_H, 10));
 
-        Click("ThinkerChat");
+        Click("Map", "GoLibrary", "ThinkerChat");
 
         Assert.Contains("ChatName: 思想者\nChatText: (ThinkerChat)\n", Screen);
-        Assert.Contains("TimeText: 08:02\n", Screen);
+        Assert.Contains("TimeText: 10:02\n", Screen);
         Click("ThinkerChatEventConfirm");
         Assert.Equal((2, 1), (Pref(Property.Intelligence), Pref(Event.ThinkerChatEvent)));
     }
@@ -274,17 +275,19 @@ public class JobTests : GameTest
     public void Job15_ALoanIsPaidOutChargesDailyInterestAndIsRepaidInFull()
     {
         Play((DayTimeWeek.Time_H, 10));
-        Click("LoanOffice", "OpenLoanInput");
+        Click("Map", "GoLoan", "LoanOffice", "OpenLoanInput");
         Host.Do("type LoanInput 1000");
         Click("LoanAction");
         Assert.Equal((1800, 1, 1000), (Pref(MoneyProperty.Money), Pref(Loan.IfLoaning), Pref(Loan.LoanValue)));
         Assert.Contains("LoanBGText: 贷款金额：<color=#EC5E5EFF>￥1000</color> 剩余：<color=#ECC253FF>30天</color>\n", Screen);
 
         PlayerPrefs.SetInt(DayTimeWeek.Time_H, 23);
+        Host.Do("wait 0.1");
         Click("Home", "Sleep");
         Assert.Equal((1040, 29), (Pref(Loan.LoanValue), Pref(Loan.LoanTime)));
 
-        Click("LoanOffice");
+        PlayerPrefs.SetInt(DayTimeWeek.Time_H, 10);
+        Click("Map", "GoLoan", "LoanOffice");
         Assert.DoesNotContain("OpenLoanInput", Buttons);
         Click("RepayLoan");
         Assert.Equal((760, 0, 0), (Pref(MoneyProperty.Money), Pref(Loan.IfLoaning), Pref(Loan.LoanValue)));
@@ -293,8 +296,8 @@ public class JobTests : GameTest
     [Fact]
     public void Job16_ADepositIsLockedForItsTermAndThenWithdrawnWithInterest()
     {
-        Play();
-        Click("ShowSaving", "ShortSavingBtn");
+        Play((DayTimeWeek.Time_H, 10));
+        Click("Map", "GoLoan", "ShowSaving", "ShortSavingBtn");
         Host.Do("type SavingInput 500");
         Click("Saving", "ShowSaving", "LongSavingBtn");
         Host.Do("type SavingInput 100");
@@ -391,6 +394,8 @@ public class JobTests : GameTest
         Assert.Equal(-130, Find<RectTransform>("Setting").anchoredPosition.x, 1);
         Click("OpenAudio", "OpenThanksPanel");
         Assert.Contains("ThanksPanel: 谢谢游玩！\n", Screen);
+        Click("CloseThanksPanel");
+        Assert.DoesNotContain("ThanksPanel: ", Screen);
         Assert.Equal(0, Pref(Setting.IfAudio));
         Click("SettingCloseBtn");
         Assert.Equal(-50, Find<RectTransform>("Setting").anchoredPosition.x, 1);
@@ -445,14 +450,19 @@ public class JobTests : GameTest
         Play((DayTimeWeek.Time_H, 20), (DayTimeWeek.Day, 90), (Feeling.CatInHouse, 1));
         Host.Do("wait 3");
         string world = Screen.Split('\n').Last();
-        foreach (string shown in new[] { "Lamp1", "HouseCat", "AMei" })
-            Assert.Contains(shown, world);
-        foreach (string hidden in new[] { "Carrot", "ASong", "StreetCat" })
-            Assert.DoesNotContain(hidden, world);
+        Assert.Contains("Lamp1", world);
+        Assert.Contains("HouseCat", world);
         Assert.Contains("sun RGBA(0.314, 0.314, 0.314, 1.000)", world);
         Assert.Equal(0.314f, RenderSettings.ambientLight.r, 3);
         Assert.Contains("Version: 1.0.0\n", Screen);
+        Click("Map", "GoCityMap");
+        world = Screen.Split('\n').Last();
+        Assert.Contains("Painter", world);
+        Assert.DoesNotContain("Carrot", world);
+        Assert.DoesNotContain("StreetCat", world);
 
+        Click("Map", "GoWineBar");
+        Assert.Contains("AMei", Screen.Split('\n').Last());
         Click("WineBar", "OpenRollDiceInput");
         Host.Do("type RollDiceInput 123456");
         Assert.Equal("1234", Find<InputField>("RollDiceInput").text);
@@ -461,7 +471,8 @@ public class JobTests : GameTest
         Host.Do("drag 1000 0");
         Assert.Contains("camera (-105.0, 40.0, -40.0)", Screen);
         PlayerPrefs.SetInt(DayTimeWeek.Time_H, 11);
-        Host.Do("wait 2");
+        Host.Do("wait 0.1");
+        Click("Map", "GoNetBar");
         world = Screen.Split('\n').Last();
         Assert.DoesNotContain("Lamp1", world);
         Assert.Contains("ASong", world);

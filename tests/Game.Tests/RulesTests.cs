@@ -125,7 +125,11 @@ public class RulesTests : GameTest
     [Fact]
     public void PartnersLikeTheirTopicsAskForFeelingAndStrengthAndLeaveWhenUnhappy()
     {
-        Play((Feeling.NaInHouse, 1), (Feeling.Feeling_Na, 100), (Durable.ClothDurable, 5), (Durable.WomenBagDurable, 5));
+        Play((Feeling.NaInHouse, 1), (Feeling.Feeling_Na, 100), (Durable.ClothDurable, 5), (Durable.WomenBagDurable, 5), (DayTimeWeek.Time_H, 12));
+        Click("Map", "GoLibrary", "Na");
+        Assert.Contains("SeeMovie", Buttons);
+        Assert.DoesNotContain("ChatWithNa", Buttons);
+        Click("Map", "GoHome");
         Click("Topics", TopicChatBtn.MovieIconBtn);
         Assert.Equal((102, 1), (Pref(Feeling.Feeling_Na), Pref(TopicChatBtn.MovieIconBtn)));
         Click("Topics", TopicChatBtn.MusicIconBtn);
@@ -143,10 +147,13 @@ public class RulesTests : GameTest
         PlayerPrefs.SetInt(Feeling.Feeling_Na, 0);
         Click("Home", "SmallSleep", "NaLeaveHomeEventConfirm");
         Assert.Equal((0, 1), (Pref(Feeling.NaInHouse), Pref(Feeling.NaLeaveHouse)));
+        Assert.DoesNotContain("NaAtHome", Screen.Split('\n').Last());
+        PlayerPrefs.SetInt(DayTimeWeek.Time_H, 12);
+        Click("Map", "GoLibrary");
         string[] world = Screen.Split('\n').Last().Split(", ");
         Assert.Contains("AnotherManager", world);
         Assert.DoesNotContain("Na", world);
-        Assert.DoesNotContain("NaAtHome", world);
+        Assert.Equal("no such button: Na", Host.Do("Na"));
     }
 
     [Fact]
@@ -191,11 +198,12 @@ public class RulesTests : GameTest
     public void TheWineBarStaysOpenPastMidnightUntilTwo()
     {
         Play((DayTimeWeek.Time_H, 23));
-        Click("Map", "GoWineBar", "Home", "SmallSleep", "Home", "SmallSleep");
+        Click("Map", "GoWineBar", "WineBar", "DrinkInWineBar");
         Assert.StartsWith("[WineBar]\n", Screen);
         Assert.Contains("TimeText: 01:00\n", Screen);
 
-        Click("Home", "SmallSleep");
+        PlayerPrefs.SetInt(DayTimeWeek.Time_H, 2);
+        Host.Do("wait 0.1");
 
         Assert.StartsWith("[Home]\n", Screen);
     }
@@ -204,12 +212,29 @@ public class RulesTests : GameTest
     public void ABetThatIsNotANumberIsLoggedAndChangesNothing()
     {
         Play((DayTimeWeek.Time_H, 20));
-        Click("WineBar", "OpenRollDiceInput");
+        Click("Map", "GoWineBar", "WineBar", "OpenRollDiceInput");
         Host.Do("type RollDiceInput abc");
         Click("RollDice");
         Assert.Equal(800, Pref(MoneyProperty.Money));
         Assert.Contains("System.FormatException", PlayerLog);
         Assert.Null(Host.Do("RollDice"));
         Assert.Equal("no such button: Nothing", Host.Do("Nothing"));
+    }
+
+    [Fact]
+    public void EachSceneHoldsOnlyItsOwnPlacesAndPeopleSoTheHoursAndTheBlacklistHold()
+    {
+        Play((Loan.CanLoanOrNot, 1), (DayTimeWeek.Time_H, 12));
+        foreach (string elsewhere in new[] { "FoodShelf", "LoanOffice", "StudentInLibraryChat", "NetBar", "Cat" })
+            Assert.DoesNotContain(elsewhere, Buttons);
+
+        foreach (string place in new[] { "GoCityMap", "GoNetBar", "GoLibrary", "GoSuperMarket", "GoLoan" })
+        {
+            Click("Map", place);
+            Assert.DoesNotContain("LoanOffice", Buttons);
+            Assert.DoesNotContain("ShowSaving", Buttons);
+        }
+        Assert.StartsWith("[SuperMarket]\n", Screen);
+        Assert.Contains("CautionText: 你已是黑名单！\n", Screen);
     }
 }
