@@ -1684,7 +1684,7 @@ public class ChooseBtnController : MonoBehaviour
             return;
         if (ShowCaution(money1, "Money"))
             return;
-        if (ShowCaution(10, "Action"))
+        if (ShowCaution(25, "Action"))
             return;
         Instantiate(FlashAfterAcitve);
         gameObject.GetComponentInParent<ShowVerticalLayOut>().ifSpread = false;
@@ -2135,18 +2135,17 @@ public class ChooseBtnController : MonoBehaviour
         int moneyGeted = 100;
         int amount = Random.Range(0, itelligence / 50);
 
-        // The amount is rolled here, before the time and stat checks, so a roll of 30 or more
-        // needs Itelligence of at least 1550.
-        if (amount >= 30)
-        {
-            FileOperate.ChangeAchievementKey("Sold30");
-        }
         if (ShowCautionForTime(10,15))
             return;
         if (ShowCaution(50, "Healthy"))
             return;
         if (ShowCaution(85, "Action"))
             return;
+        // A roll of 30 or more needs Itelligence of at least 1550.
+        if (amount >= 30)
+        {
+            FileOperate.ChangeAchievementKey("Sold30");
+        }
         PlayAudio();
         Instantiate(FlashAfterAcitve);
         gameObject.GetComponentInParent<ShowVerticalLayOut>().ifSpread = false;
@@ -2239,17 +2238,16 @@ public class ChooseBtnController : MonoBehaviour
         ChatImage.ShowChat(ChatImageCanvas, "我", false, chatText, specialChatText);
         money.SetMoney(-money1);
         // The GameObject tag chooses the account. Any tag other than "ShortSaving" uses the long
-        // account. The stored amount is replaced with this deposit, not added to it, and the day
-        // is recorded with it.
+        // account. The deposit is added to the stored amount, and the day is recorded with it.
         if (tag == "ShortSaving")
         {
-            PlayerPrefs.SetInt("ShortSavingMoney", money1);
+            PlayerPrefs.SetInt("ShortSavingMoney", PlayerPrefs.GetInt("ShortSavingMoney") + money1);
             PlayerPrefs.SetInt("ShortSavingDay", DayTimeWeek.GetDay());
         }
         else
         {
             PlayerPrefs.SetInt("LongSavingDay", DayTimeWeek.GetDay());
-            PlayerPrefs.SetInt("LongSavingMoney", money1);
+            PlayerPrefs.SetInt("LongSavingMoney", PlayerPrefs.GetInt("LongSavingMoney") + money1);
         }
 
         property.Set("Action", -5);

@@ -149,15 +149,15 @@ public class Feeling : MonoBehaviour {
         int Feeling_AMei = Feeling.Get("Feeling_AMei");
         int Feeling_Na = Feeling.Get("Feeling_Na");
         int Feeling_DaSao = Feeling.Get("Feeling_DaSao");
-        // This requires exactly 100. The uncapped cat, AMei and Na values can pass 100 and then
-        // fail this check.
+        // The capped values need exactly 100; the uncapped cat, AMei and Na values need at least
+        // 100.
         if (Feeling_Mother == 100 &&
             Feeling_Publisher == 100 &&
             Feeling_Renter == 100 &&
-            Feeling_Cat == 100 &&
+            Feeling_Cat >= 100 &&
             Feeling_ASong == 100 &&
-            Feeling_AMei == 100 &&
-            Feeling_Na == 100 &&
+            Feeling_AMei >= 100 &&
+            Feeling_Na >= 100 &&
             Feeling_DaSao == 100)
         {
             FileOperate.ChangeAchievementKey("AllFeeling100");

@@ -135,12 +135,9 @@ public class FileOperate : MonoBehaviour
         System.IO.File.WriteAllText(filesPath, changeFileStr);
     }
 
-    /// <summary>
-    /// Works on the storage file, not the time file, so the matching key there becomes 0.
-    /// </summary>
     public static void ChangeAchievementTimeToZero(string key){// 重置成就时间
-        string filesPath = AchievementStorageTxtPersistPath();
-        WriteToPersist(filesPath,AchievementStorageTxtStreamPath());
+        string filesPath = AchievementTimeTxtPersistPath();
+        WriteToPersist(filesPath,AchievementTimeTxtStreamPath());
         string[] a = System.IO.File.ReadAllLines(filesPath);
         string c;
         string changeFileStr = string.Empty;

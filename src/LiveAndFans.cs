@@ -78,7 +78,7 @@ public class LiveAndFans : MonoBehaviour
         }
         PlayerPrefs.SetInt(FansAmount, FansAmount2);
         
-        // Above 500000 fans the rank formula would give 0, so this counts as first place.
+        // Above 500000 fans counts as first place.
         if (FansAmount2 > 500000){//达到人气排名第一
             FileOperate.ChangeAchievementKey("LiveRank0");
         }
@@ -109,8 +109,9 @@ public class LiveAndFans : MonoBehaviour
 
         if (fansAmount > 0)
         {
-            // Rank is 500000 divided by fans, so 500 fans gives 1000 and fewer shows "1000+".
-            int rank = 500000 / fansAmount;
+            // Rank is 500000 divided by fans, at least 1, so 500 fans gives 1000 and fewer shows
+            // "1000+".
+            int rank = System.Math.Max(1, 500000 / fansAmount);
             if (rank > 1000)
             {
                 RankingText.text = "排名：1000+";

@@ -180,13 +180,11 @@ public class Loan : MonoBehaviour
 
     private void ShowNotRepayEvent()
     {
-        // Null only guards activation; the GetComponent call below still needs NotRepayEvent
-        // assigned.
         if(NotRepayEvent)
         {
             NotRepayEvent.gameObject.SetActive(true);
+            NotRepayEvent.GetComponent<EventPanel>().ifSpread = true;
         }
-        NotRepayEvent.GetComponent<EventPanel>().ifSpread = true;
     }
 
     private void DaSaoForInterest()

@@ -286,6 +286,9 @@ public class Property : MonoBehaviour
             case Clean:
                 propertyName = "干净";
                 break;
+            case ShitClean:
+                propertyName = "猫砂干净";
+                break;
             case MaxAction:
                 propertyName = "最大体力";
                 break;

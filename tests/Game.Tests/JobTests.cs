@@ -314,6 +314,14 @@ public class JobTests : GameTest
         Assert.Contains("LongSavingLockIntro: 锁定期（无法拿出），剩余39天\n", Screen);
         Click("ShortSavingRepayBtn");
         Assert.Equal((730, 0), (Pref(MoneyProperty.Money), Pref(MoneyProperty.ShortSavingMoney)));
+
+        Click("ShowSaving", "ShortSavingBtn");
+        Host.Do("type SavingInput 100");
+        ChooseBtnController saving = UnityEngine.Object.FindObjectsOfType<ChooseBtnController>().First(c => c.name == "Saving" && c.tag == "ShortSaving");
+        saving.Saving();
+        saving.Saving();
+        Host.Do("wait 1");
+        Assert.Equal((530, 200), (Pref(MoneyProperty.Money), Pref(MoneyProperty.ShortSavingMoney)));
     }
 
     [Fact]

@@ -23,6 +23,10 @@ public class RulesTests : GameTest
         Assert.Equal(13, MoneyProperty.GetRentIncreaseRate());
         Feeling.Set(Feeling.Feeling_Renter, 45);
         Assert.Equal(5, MoneyProperty.GetRentIncreaseRate());
+
+        foreach (string other in new[] { Feeling.Feeling_Publisher, Feeling.Feeling_ASong, Feeling.Feeling_DaSao, Feeling.Feeling_Renter })
+            Feeling.Set(other, 100);
+        Assert.Contains("AllFeeling100=1", File.ReadAllLines(FileOperate.AchievementStorageTxtPersistPath()));
     }
 
     [Fact]
@@ -101,6 +105,10 @@ public class RulesTests : GameTest
         Assert.Contains("Joke=0", lines);
         Assert.Equal(7, FileOperate.ReadValue(time, FileOperate.AchievementTimeTxtStreamPath(), "JokeTime"));
         Assert.Equal(0, FileOperate.ReadValue(time, FileOperate.AchievementTimeTxtStreamPath(), "WorkTime"));
+
+        FileOperate.ChangeAchievementTimeToZero("JokeTime");
+        Assert.Equal(0, FileOperate.ReadValue(time, FileOperate.AchievementTimeTxtStreamPath(), "JokeTime"));
+        Assert.Contains("Virgin=1", File.ReadAllLines(storage));
     }
 
     [Fact]
