@@ -9,34 +9,28 @@ using UnityEngine;
 /// </summary>
 public class FileOperate : MonoBehaviour
 {
-    public static string AchievementStorageTxtResoucesPath(){//用于读取资源文件夹中的成就评分表
-        string AchievementStoragePath = "AchievementStorage";
-        return AchievementStoragePath;
+    public static string AchievementStorageTxtResourcesPath(){//用于读取资源文件夹中的成就评分表
+        return "AchievementStorage";
     }
 
-    public static string AchievementTimeTxtResoucesPath(){//用于读取资源文件夹中的累积时间表
-        string AchievementTimePath = "AchievementTime";
-        return AchievementTimePath;
+    public static string AchievementTimeTxtResourcesPath(){//用于读取资源文件夹中的累积时间表
+        return "AchievementTime";
     }
     
     public static string AchievementStorageTxtStreamPath(){//用于读取StreamAsset路径下的数据评分表
-        string AchievementStoragePath = Application.streamingAssetsPath + "/AchievementStorage.txt";
-        return AchievementStoragePath;
+        return Application.streamingAssetsPath + "/AchievementStorage.txt";
     }
     
     public static string AchievementTimeTxtStreamPath(){//用于读取StreamAsset路径下的累积时间表
-        string AchievementTimePath = Application.streamingAssetsPath + "/AchievementTime.txt";
-        return AchievementTimePath;
+        return Application.streamingAssetsPath + "/AchievementTime.txt";
     }
     
     public static string AchievementStorageTxtPersistPath(){//用于在persis路径下改写数据评分表
-        string AchievementStoragePath = Application.persistentDataPath + "/AchievementStorage.txt";
-        return AchievementStoragePath;
+        return Application.persistentDataPath + "/AchievementStorage.txt";
     }
     
     public static string AchievementTimeTxtPersistPath(){//用于在persis路径下改写累积时间表
-        string AchievementTimePath = Application.persistentDataPath + "/AchievementTime.txt";
-        return AchievementTimePath;
+        return Application.persistentDataPath + "/AchievementTime.txt";
     }
     
     /// <summary>
@@ -45,18 +39,18 @@ public class FileOperate : MonoBehaviour
     /// </summary>
     public static int ReadValue(string filePersist,string fileStream, string key){
         WriteToPersist(filePersist,fileStream);
-        string[] a = System.IO.File.ReadAllLines(filePersist);
+        string[] lines = System.IO.File.ReadAllLines(filePersist);
         
-        string C;
-        int b=0;
-        for (int i = 0; i < a.Length; i++) {
-            C= a[i];
-            if(key == C.Split('=')[0]){
-                b = int.Parse(C.Split('=')[1]);
+        string line;
+        int value=0;
+        for (int i = 0; i < lines.Length; i++) {
+            line= lines[i];
+            if(key == line.Split('=')[0]){
+                value = int.Parse(line.Split('=')[1]);
             }
         }
-        print(b);
-        return  b;
+        print(value);
+        return  value;
     }
     
 
@@ -66,8 +60,7 @@ public class FileOperate : MonoBehaviour
     /// throw.
     /// </summary>
     public static string ReadResources(string fileName){//专门用于读取resources下文件，使用时不需要带txt拓展名。
-        string Str = Resources.Load<TextAsset>(fileName).text.ToString();
-        return Str;
+        return Resources.Load<TextAsset>(fileName).text;
     }
 
     /// <summary>
@@ -75,17 +68,14 @@ public class FileOperate : MonoBehaviour
     /// </summary>
     public static Dictionary<Transform, int> ReadAllAchievementValue(string filePersist, string fileStream, List<Transform> keys){
         WriteToPersist(filePersist,fileStream);
-        string[] a = System.IO.File.ReadAllLines(filePersist);//文件路径
-        string Str;
+        string[] lines = System.IO.File.ReadAllLines(filePersist);//文件路径
+        string line;
         Dictionary<Transform,int> dic = new Dictionary<Transform, int>();
-        // Indexed by line, not by key, so unmatched lines leave zeros that are never read.
-        int[] values = new int[a.Length];
-        for (int i = 0; i < a.Length; i++) {
-            Str= a[i];
+        for (int i = 0; i < lines.Length; i++) {
+            line= lines[i];
             for (int j = 0; j < keys.Count; j++) {
-                if(keys[j].name == Str.Split('=')[0]){
-                    values[i] = int.Parse(Str.Split('=')[1]);
-                    dic.Add(keys[j],values[i]);
+                if(keys[j].name == line.Split('=')[0]){
+                    dic.Add(keys[j],int.Parse(line.Split('=')[1]));
                 }
             }
         }
@@ -99,15 +89,15 @@ public class FileOperate : MonoBehaviour
     public static void ChangeAchievementKey(string key){ //修改成已实现的成就 AchievementsStorageTxt
         string filesPath = AchievementStorageTxtPersistPath();
         WriteToPersist(filesPath,AchievementStorageTxtStreamPath());
-        string[] a = System.IO.File.ReadAllLines(filesPath);
-        string c;
+        string[] lines = System.IO.File.ReadAllLines(filesPath);
+        string line;
         string changeFileStr = string.Empty;
-        for (int i = 0; i < a.Length; i++) {
-            c = a[i];
-            if (key == c.Split('=')[0]){
-                c = key + "=" + 1;
+        for (int i = 0; i < lines.Length; i++) {
+            line = lines[i];
+            if (key == line.Split('=')[0]){
+                line = key + "=" + 1;
             }
-            changeFileStr = changeFileStr + c + "\n";
+            changeFileStr = changeFileStr + line + "\n";
         }
         System.IO.File.WriteAllText(filesPath, changeFileStr);
     }
@@ -119,18 +109,16 @@ public class FileOperate : MonoBehaviour
     public static void AddAchievementTime(string key, int time){ //增加成就累计时间
         string filesPath = AchievementTimeTxtPersistPath();
         WriteToPersist(filesPath,AchievementTimeTxtStreamPath());
-        string[] a = System.IO.File.ReadAllLines(filesPath);
-        string c;
+        string[] lines = System.IO.File.ReadAllLines(filesPath);
+        string line;
         string changeFileStr = string.Empty;
 
-        for (int i = 0; i < a.Length; i++) {
-            c = a[i];
-            if (key == c.Split('=')[0]){
-                int temp = int.Parse(c.Split('=')[1]);
-                int temp2=  temp+time;
-                c = key + "=" + temp2;
+        for (int i = 0; i < lines.Length; i++) {
+            line = lines[i];
+            if (key == line.Split('=')[0]){
+                line = key + "=" + (int.Parse(line.Split('=')[1]) + time);
             }
-            changeFileStr = changeFileStr + c + "\n";
+            changeFileStr = changeFileStr + line + "\n";
         }
         System.IO.File.WriteAllText(filesPath, changeFileStr);
     }
@@ -138,16 +126,16 @@ public class FileOperate : MonoBehaviour
     public static void ChangeAchievementTimeToZero(string key){// 重置成就时间
         string filesPath = AchievementTimeTxtPersistPath();
         WriteToPersist(filesPath,AchievementTimeTxtStreamPath());
-        string[] a = System.IO.File.ReadAllLines(filesPath);
-        string c;
+        string[] lines = System.IO.File.ReadAllLines(filesPath);
+        string line;
         string changeFileStr = string.Empty;
         
-        for (int i = 0; i < a.Length; i++) {
-            c = a[i];
-            if (key == c.Split('=')[0]){
-                c = key + "=" + 0;
+        for (int i = 0; i < lines.Length; i++) {
+            line = lines[i];
+            if (key == line.Split('=')[0]){
+                line = key + "=" + 0;
             }
-            changeFileStr = changeFileStr + c + "\n";
+            changeFileStr = changeFileStr + line + "\n";
         }
         System.IO.File.WriteAllText(filesPath, changeFileStr);
     }
@@ -160,11 +148,9 @@ public class FileOperate : MonoBehaviour
     private static void WriteToPersist(string PersistFilePath, string StreamFilePath){
         if (!System.IO.File.Exists(PersistFilePath)){
             // Content always comes from Resources; the StreamFilePath argument is never read.
-            string streamPath = AchievementStorageTxtResoucesPath();//StreamAsset下没有权限，只能利用resources路径
-            string timePath = AchievementTimeTxtResoucesPath();
-            string streamContent = ReadResources(streamPath);
-            string timeContent = ReadResources(timePath);
-            System.IO.File.WriteAllText(AchievementStorageTxtPersistPath(), streamContent);
+            string storageContent = ReadResources(AchievementStorageTxtResourcesPath());//StreamAsset下没有权限，只能利用resources路径
+            string timeContent = ReadResources(AchievementTimeTxtResourcesPath());
+            System.IO.File.WriteAllText(AchievementStorageTxtPersistPath(), storageContent);
             System.IO.File.WriteAllText(AchievementTimeTxtPersistPath(), timeContent);
         }
     }
