@@ -67,19 +67,18 @@ public class LiveAndFans : MonoBehaviour
         roomReduceRate = 1 - roomReduceRate;
 
 
-        int FansAmount1 = Get(FansAmount);
-        // Uses the literal 0.5 rather than musicRate.
-        int fansAmountMusic = (int)(Property.Get("Music") * 0.5f);
+        int oldFansAmount = Get(FansAmount);
+        int fansAmountMusic = (int)(Property.Get("Music") * musicRate);
         int fansAmountCham = (int)(Property.Get("Cham") * 0.5f);
-        int FansAmount2 = FansAmount1 + (int)((fansAmountMusic + fansAmountCham) * roomReduceRate);
-        if (FansAmount2 < 0)
+        int newFansAmount = oldFansAmount + (int)((fansAmountMusic + fansAmountCham) * roomReduceRate);
+        if (newFansAmount < 0)
         {
-            FansAmount2 = 0;
+            newFansAmount = 0;
         }
-        PlayerPrefs.SetInt(FansAmount, FansAmount2);
+        PlayerPrefs.SetInt(FansAmount, newFansAmount);
         
         // Above 500000 fans counts as first place.
-        if (FansAmount2 > 500000){//达到人气排名第一
+        if (newFansAmount > 500000){//达到人气排名第一
             FileOperate.ChangeAchievementKey("LiveRank0");
         }
     }
@@ -88,14 +87,12 @@ public class LiveAndFans : MonoBehaviour
     {
         int fansAmount = Get(FansAmount);
         FansAmountText.text = fansAmount.ToString();
-        // The variable names are crossed: chamProperty holds Music and musicProperty holds Cham,
-        // in both ShowText and LivePrice.
-        int chamProperty = Property.Get("Music");
-        int musicProperty = Property.Get("Cham");
+        int musicProperty = Property.Get("Music");
+        int chamProperty = Property.Get("Cham");
         // The range uses minRate and maxRate as the extremes LivePrice can roll; e.g. 1000 fans,
         // Music 40, Cham 60 at rate 1 gives 10+2.4=12 to 60+14.4=74.
-        int priceMin = (int)(((fansAmount * minRate) + (chamProperty*musicRate + musicProperty) * minRate*3) * priceRate);
-        int priceMax = (int)(((fansAmount * maxRate) + (chamProperty*musicRate + musicProperty) * maxRate*3) * priceRate);
+        int priceMin = (int)(((fansAmount * minRate) + (musicProperty*musicRate + chamProperty) * minRate*3) * priceRate);
+        int priceMax = (int)(((fansAmount * maxRate) + (musicProperty*musicRate + chamProperty) * maxRate*3) * priceRate);
 
         if (priceMin <= 0)
         {
@@ -132,9 +129,9 @@ public class LiveAndFans : MonoBehaviour
         float rand1 = Random.Range(minRate, maxRate);
         float rand2 = Random.Range(minRate, maxRate)*3;
         int fansAmount = Get(FansAmount);
-        int chamProperty = Property.Get("Music");
-        int musicProperty = Property.Get("Cham");
-        int price = (int)(((fansAmount * rand1) + (chamProperty*musicRate + musicProperty) * rand2) * priceRate);
+        int musicProperty = Property.Get("Music");
+        int chamProperty = Property.Get("Cham");
+        int price = (int)(((fansAmount * rand1) + (musicProperty*musicRate + chamProperty) * rand2) * priceRate);
         if (price < 0)
         {
             price = 0;
