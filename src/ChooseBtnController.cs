@@ -1774,7 +1774,7 @@ public class ChooseBtnController : MonoBehaviour
 
         // The loan record is written at click time, while the money arrives in the coroutine after
         // the delay.
-        Loan.Set("IfLoaning", 1);
+        Loan.Set("IfLoaning", Loan.isLoaning);
         Loan.Set("LoanValue", money1);
     }
 

@@ -27,10 +27,10 @@ public class Loan : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        InitialPlayerprebs();
+        InitialPlayerPrefs();
     }
 
-    private void InitialPlayerprebs()
+    private void InitialPlayerPrefs()
     {
         if(!PlayerPrefs.HasKey(LoanValue))
         {
@@ -91,7 +91,7 @@ public class Loan : MonoBehaviour
 
     public static void SetNoLoan()
     {
-        PlayerPrefs.SetInt(IfLoaning, 0);
+        PlayerPrefs.SetInt(IfLoaning, notLoaning);
         PlayerPrefs.SetInt(LoanValue, 0);
         PlayerPrefs.SetInt(LoanTime, maxLoanTime);
     }
