@@ -185,15 +185,14 @@ public class Develop : MonoBehaviour
 
     public static int SoldMoneyAll()
     {
-        int temp_Play = Get(IntelligenceForPublish);
-        print(temp_Play);
+        int intelligenceForPublish = Get(IntelligenceForPublish);
+        print(intelligenceForPublish);
         float temp_soldRate = Feeling.GameSoldMoneyRate();
-        int sell_play = Get(SoldMoney);
+        int soldMoney = Get(SoldMoney);
         float temp_ran = UnityEngine.Random.Range(0.8f, 1.2f);
 
         // Example: base 800 plus recorded 120, rate 1.5, random 1.0 gives 1380; the cast truncates
         // toward zero.
-        int value = (int)((sell_play + temp_Play) * temp_soldRate * temp_ran);
-        return value;
+        return (int)((soldMoney + intelligenceForPublish) * temp_soldRate * temp_ran);
     }
 }
