@@ -71,17 +71,13 @@ public class DayTimeWeek : MonoBehaviour
         string temp_H = PlayerPrefs.GetInt(Time_H).ToString();
         string temp_M = PlayerPrefs.GetInt(Time_M).ToString();
         // Parsing through DateTime zero-pads the output, e.g. hour 8 and minute 5 give "08:05".
-        string t = Convert.ToDateTime(temp_H + ":" + temp_M).ToString("HH:mm");
-        return t;
+        return Convert.ToDateTime(temp_H + ":" + temp_M).ToString("HH:mm");
     }
     void ShowText()
     {
-        string d = "第" + PlayerPrefs.GetInt(Day).ToString() + "天";
-        string t = ConvertTime();
-        string w = PlayerPrefs.GetString(Week);
-        DayText.text = d;
-        TimeText.text = t;
-        WeekText.text = w;
+        DayText.text = "第" + PlayerPrefs.GetInt(Day).ToString() + "天";
+        TimeText.text = ConvertTime();
+        WeekText.text = PlayerPrefs.GetString(Week);
     }
 
     public static int GetTime_H()
@@ -165,8 +161,7 @@ public class DayTimeWeek : MonoBehaviour
             {
                 if (t_Week == Weeks[i])
                 {
-                    int j = i;
-                    j += 1;
+                    int j = i + 1;
                     if (j > Weeks.Length - 1)
                     {
                         j = 0;
