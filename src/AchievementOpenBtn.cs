@@ -55,7 +55,7 @@ public class AchievementOpenBtn : MonoBehaviour {
         
         // Percentage is truncated, not rounded: 2 of 3 unlocked gives 66%. With no children the
         // division is 0/0, giving NaN before the int cast.
-        Rate.text = (int)((double)unLockNumber / (double)achieveNumber * 100) + "%";
+        Rate.text = (int)((double)unLockNumber / achieveNumber * 100) + "%";
 
 
 

@@ -2120,7 +2120,7 @@ public class ChooseBtnController : MonoBehaviour
         yield return new WaitForSeconds(timeForShow);
         ChatImage.ShowChat(ChatImageCanvas, "我", false, chatText, specialChatText);
         money.SetMoney(-money1);
-        Durable.SetDuraleAdd(DurableKey, DurableValue);
+        Durable.SetDurableAdd(DurableKey, DurableValue);
         dayTimeWeek.SetTime(0, 5);
     }
     #endregion

@@ -109,7 +109,7 @@ public class Durable : MonoBehaviour
         // No lower bound, so repeated calls can drive a value below zero.
         PlayerPrefs.SetInt(key, getValue - 1);
     }
-    public static void SetDuraleAdd(string key, int value_after)
+    public static void SetDurableAdd(string key, int value_after)
     {
         int getValue = PlayerPrefs.GetInt(key);
         PlayerPrefs.SetInt(key, getValue + value_after);

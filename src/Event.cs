@@ -462,11 +462,11 @@ public class Event : MonoBehaviour
 
         GetComponent<EventPanel>().ifSpread = false;
 
-        int heath_value = Property.Get(Property.Healthy);
+        int healthy_value = Property.Get(Property.Healthy);
 
         // The outcome splits at health 40: the normal text above it, the alternate text at 40 or
         // below.
-        if (heath_value > 40)
+        if (healthy_value > 40)
         {
             ChatImage.ShowChat(ChatImageCanvas, "我", false, chatText, specialChatText);
         }
@@ -689,7 +689,7 @@ public class Event : MonoBehaviour
         PlayAudio();
         // This adds durability to the food item, unlike lines 721–722, which overwrite the
         // durability values directly.
-        Durable.SetDuraleAdd(Durable.FoodDurable, 3);
+        Durable.SetDurableAdd(Durable.FoodDurable, 3);
         GetComponent<EventPanel>().ifSpread = false;
         PlayerPrefs.SetInt(NoMoneyGuestThanksEvent, 1);
     }

@@ -43,7 +43,6 @@ public class Property : MonoBehaviour
     public GameObject Canvas;
 
     public GameObject CautionCanvas_Go;
-    private static Dictionary<string,int> bq;
 
     private int maxAction = 120;
 
