@@ -30,7 +30,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job01_ANewGameStartsOnDayOneAndASecondStartContinuesIt()
+    public void ANewGameStartsOnDayOneAndASecondStartContinuesIt()
     {
         string first = RunHost("Home\nCleanFace\nquit\n");
         Assert.StartsWith("[Home]\n", first);
@@ -45,7 +45,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job02_TheFirstStartsPhoneCallRingsAfterTwoSecondsAndIsNotShownAgain()
+    public void TheFirstStartsPhoneCallRingsAfterTwoSecondsAndIsNotShownAgain()
     {
         Play();
         Assert.DoesNotContain("ChatImage0Text", Screen);
@@ -61,7 +61,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job03_AHomeActivityChangesTheStatsAfterTheFlashAndSleepCanBringLoneliness()
+    public void AHomeActivityChangesTheStatsAfterTheFlashAndSleepCanBringLoneliness()
     {
         Play((Property.Alone, 18));
 
@@ -82,7 +82,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job04_AnActionThatFailsItsGateShowsTheCautionAndChangesNothing()
+    public void AnActionThatFailsItsGateShowsTheCautionAndChangesNothing()
     {
         Play((Property.Action, 10), (Durable.FoodDurable, 0), (MoneyProperty.Money, 10), (DayTimeWeek.Time_H, 9));
         foreach ((string menu, string action, string caution) in new[]
@@ -102,7 +102,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job05_MidnightTurnsTheDayAndTheHoursPassedApplyTheirEffects()
+    public void MidnightTurnsTheDayAndTheHoursPassedApplyTheirEffects()
     {
         Play((DayTimeWeek.Time_H, 20), (Property.Clean, -20), (Feeling.NaInHouse, 1), (Feeling.Feeling_Na, 200),
             (Durable.ClothDurable, 5), (Durable.WomenBagDurable, 5), (MoneyProperty.ifPayRent, 0), (TopicChatBtn.MusicIconBtn, 1));
@@ -120,7 +120,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job06_RentIsWarnedOfTakenAndRaisedAndMoneyBelowZeroEndsTheGame()
+    public void RentIsWarnedOfTakenAndRaisedAndMoneyBelowZeroEndsTheGame()
     {
         Play((DayTimeWeek.Day, 24), (DayTimeWeek.Time_H, 23), (MoneyProperty.Money, 5000));
         Click("Home", "Sleep");
@@ -144,7 +144,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_PlacesOpenByTheHourAndTheHostSendsThePlayerHomeWhenTheyClose()
+    public void PlacesOpenByTheHourAndTheHostSendsThePlayerHomeWhenTheyClose()
     {
         Play((DayTimeWeek.Time_H, 17), (DayTimeWeek.Time_M, 59));
         Click("Map", "GoWineBar");
@@ -159,7 +159,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job08_APurchaseCostsItsDayScaledPriceAndAddsItsUses()
+    public void APurchaseCostsItsDayScaledPriceAndAddsItsUses()
     {
         Play((DayTimeWeek.Day, 10));
         Click("Map", "GoSuperMarket", "FoodShelf");
@@ -173,7 +173,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job09_WorkPaysAndTheHundredthShiftUnlocksTheWorkAchievement()
+    public void WorkPaysAndTheHundredthShiftUnlocksTheWorkAchievement()
     {
         Play((Property.Intelligence, 20));
         FileOperate.AddAchievementTime("WorkTime", 98);
@@ -190,7 +190,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job10_TheWeekendTournamentPaysByTheHomeStatAndTheNetBarSellsTime()
+    public void TheWeekendTournamentPaysByTheHomeStatAndTheNetBarSellsTime()
     {
         Play((DayTimeWeek.Week, "星期六"), (DayTimeWeek.Time_H, 14), (Property.Home, 120));
         Click("Map", "GoNetBar", "NetBar", "OpenNetBarGame");
@@ -208,7 +208,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job11_TheDiceIgnoreANonPositiveBetAndPayByTheRoll()
+    public void TheDiceIgnoreANonPositiveBetAndPayByTheRoll()
     {
         Play((DayTimeWeek.Time_H, 20));
         Click("Map", "GoWineBar", "WineBar", "OpenRollDiceInput");
@@ -226,7 +226,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job12_TheCatAtAHundredAsksToMoveInAndThenLivesAtHome()
+    public void TheCatAtAHundredAsksToMoveInAndThenLivesAtHome()
     {
         Play((DayTimeWeek.Time_H, 19), (Feeling.Feeling_Cat, 110));
         Click("Map", "GoCityMap");
@@ -245,7 +245,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job13_ATownspersonsChatShowsTheirLineCostsTwoMinutesAndOpensTheirStory()
+    public void ATownspersonsChatShowsTheirLineCostsTwoMinutesAndOpensTheirStory()
     {
         Play((Event.ThinkerChatTime, 14), (DayTimeWeek.Time_H, 10));
 
@@ -258,7 +258,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job14_AStoryChoiceAppliesItsEffectFoldsThePanelAndShowsTheFollowUp()
+    public void AStoryChoiceAppliesItsEffectFoldsThePanelAndShowsTheFollowUp()
     {
         Play((DayTimeWeek.Time_H, 10), (Feeling.Feeling_Mother, 31), (MoneyProperty.Money, 100));
         Click("Phone", "Chat_Mother");
@@ -272,7 +272,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15_ALoanIsPaidOutChargesDailyInterestAndIsRepaidInFull()
+    public void ALoanIsPaidOutChargesDailyInterestAndIsRepaidInFull()
     {
         Play((DayTimeWeek.Time_H, 10));
         Click("Map", "GoLoan", "LoanOffice", "OpenLoanInput");
@@ -294,7 +294,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job16_ADepositIsLockedForItsTermAndThenWithdrawnWithInterest()
+    public void ADepositIsLockedForItsTermAndThenWithdrawnWithInterest()
     {
         Play((DayTimeWeek.Time_H, 10));
         Click("Map", "GoLoan", "ShowSaving", "ShortSavingBtn");
@@ -325,7 +325,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job17_DevelopingToAHundredLetsTheGameBePublishedAndSold()
+    public void DevelopingToAHundredLetsTheGameBePublishedAndSold()
     {
         Play((Develop.DevelopProGress, 95));
         Click("Phone", "CommunicatePublisher");
@@ -344,7 +344,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job18_ALiveStreamPaysGiftsGainsFansAndThePriceRangeFollowsTheHour()
+    public void ALiveStreamPaysGiftsGainsFansAndThePriceRangeFollowsTheHour()
     {
         Play((Property.Music, 100), (LiveAndFans.FansAmount, 1000));
         Assert.Contains("FansAmountText: 1000\nPriceText: 5~34\nRankingText: 排名：500\n", Screen);
@@ -358,7 +358,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job19_AVideoEarnsPlaysEveryHourAndItsAdRevenueIsCollected()
+    public void AVideoEarnsPlaysEveryHourAndItsAdRevenueIsCollected()
     {
         Play((Property.Home, 3000));
         Click("Computer", "ProduceGameComment");
@@ -376,7 +376,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job20_TheAchievementPanelShowsTheUnlockedRateCountersAndColours()
+    public void TheAchievementPanelShowsTheUnlockedRateCountersAndColours()
     {
         Play((DayTimeWeek.Day, 30), (DayTimeWeek.Time_H, 23), (MoneyProperty.ifPayRent, 0));
         FileOperate.AddAchievementTime("JokeTime", 3);
@@ -395,7 +395,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job21_TheSettingsPanelSlidesAndTheSoundSwitchIsSaved()
+    public void TheSettingsPanelSlidesAndTheSoundSwitchIsSaved()
     {
         Play();
         Click("SettingOpenBtn");
@@ -416,7 +416,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job22_RestartingAsksFirstThenWipesTheSaveAndReloadsHome()
+    public void RestartingAsksFirstThenWipesTheSaveAndReloadsHome()
     {
         Play((MoneyProperty.Money, 50), (NewPlayer.IfNewPlayer, 1));
         Click("ShowRestartImage");
@@ -437,7 +437,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job23_EachAdReachesTheAdSdksStandIn()
+    public void EachAdReachesTheAdSdksStandIn()
     {
         const string shown = "AndroidJavaObject com.mobgi.MobgiVideoAd show(com.unity3d.player.UnityPlayer.currentActivity, YOUR_VIDEO_BLOCK_ID)";
         Play();
@@ -453,7 +453,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job24_TheWorldFollowsTheClockAndTheDayAndTheCameraStaysInItsBounds()
+    public void TheWorldFollowsTheClockAndTheDayAndTheCameraStaysInItsBounds()
     {
         Play((DayTimeWeek.Time_H, 20), (DayTimeWeek.Day, 90), (Feeling.CatInHouse, 1));
         Host.Do("wait 3");
