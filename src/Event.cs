@@ -687,8 +687,8 @@ public class Event : MonoBehaviour
     public void NoMoneyGuestThanksEventConfirm()
     {
         PlayAudio();
-        // This adds durability to the food item, unlike lines 721–722, which overwrite the
-        // durability values directly.
+        // This adds durability to the food item, unlike the move-in handlers below, which
+        // overwrite the durability values directly.
         Durable.SetDurableAdd(Durable.FoodDurable, 3);
         GetComponent<EventPanel>().ifSpread = false;
         PlayerPrefs.SetInt(NoMoneyGuestThanksEvent, 1);
@@ -731,13 +731,13 @@ public class Event : MonoBehaviour
             // Integer division: each 8 points of loneliness cost 1 health. For example, 23 gives 2
             // and anything below 8 gives 0.
             int minus_health = alone_value / 8;
-            int feeling_cat_value = Feeling.Get(Feeling.CatInHouse);
-            int feeling_na_value = Feeling.Get(Feeling.NaInHouse);
-            int feeling_amei_value = Feeling.Get(Feeling.AMeiInHouse);
+            int cat_in_house = Feeling.Get(Feeling.CatInHouse);
+            int na_in_house = Feeling.Get(Feeling.NaInHouse);
+            int amei_in_house = Feeling.Get(Feeling.AMeiInHouse);
             string minusStr = "\n" + "<color=#ECC253FF>" + "减少" + minus_health + "点健康" + "</color>";
             // The house flags are 0 or 1. Only the cases "nobody home" and "only the cat" set a
             // message. Other combinations leave the old text in place.
-            if (feeling_cat_value == 0 && feeling_na_value == 0 && feeling_amei_value == 0)
+            if (cat_in_house == 0 && na_in_house == 0 && amei_in_house == 0)
             {
                 string[] str = {"睁眼...醒来...又是重复的一天...依然只有自己..." +
             "我不知道我要干什么...摸了摸床单...我没事...只是有些孤独",
@@ -754,7 +754,7 @@ public class Event : MonoBehaviour
                 LoneLyAfterSleepText.text = str[UnityEngine.Random.Range(0, str.Length)] + minusStr;
 
             }
-            if (feeling_cat_value == 1 && feeling_na_value == 0 && feeling_amei_value == 0)
+            if (cat_in_house == 1 && na_in_house == 0 && amei_in_house == 0)
             {
                 string[] str = { "睁眼...醒来...静静地躺着的小黑...仍然安静的屋子..." +
             "心情似乎有些低落" };
